@@ -121,10 +121,7 @@ namespace SensorBatchTest
            
             // The CRC covers every byte before it, so it is computed only after the payload is
             // appended.
-            byte[]  tmp = BufSend.ToArray();
-
-
-            UInt16 crc = ModbusCRC_Calc(tmp);
+            UInt16 crc = ModbusCRC_Calc(BufSend.ToArray());
             // The CRC goes out low byte first, then high byte, as Modbus RTU expects; swapping
             // these makes the device reject the frame.
             BufSend.Add((byte)((crc) & 0xff));
