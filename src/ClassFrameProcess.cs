@@ -60,7 +60,7 @@ namespace SensorBatchTest
                 {
                     if ((crc & 0x01) != 0)
                     {
-                        crc >>= 0x1;
+                        crc >>= 1;
                         crc ^= polynom16;
                     }
 
