@@ -108,8 +108,8 @@ namespace SensorBatchTest
             // 0x10 writes multiple registers.
             BufSend.Add((byte)rw);
             // The register address is split high byte first, e.g. 0x3302 gives 0x33 then 0x02.
-            BufSend.Add((byte)((((UInt16)(addr)) >> 8) & 0xff));
-            BufSend.Add((byte)(((UInt16)(addr)) & 0xff));
+            BufSend.Add((byte)((UInt16)addr >> 8));
+            BufSend.Add((byte)addr);
             BufSend.Add((byte)(u16RegNum >> 8));
             BufSend.Add((byte)(u16RegNum));
             // Only a write carries the byte count and data; for a read, ByteSize and Load are
@@ -124,8 +124,8 @@ namespace SensorBatchTest
             UInt16 crc = ModbusCRC_Calc(BufSend.ToArray());
             // The CRC goes out low byte first, then high byte, as Modbus RTU expects; swapping
             // these makes the device reject the frame.
-            BufSend.Add((byte)((crc) & 0xff));
-            BufSend.Add((byte)((crc >> 8) & 0xff));
+            BufSend.Add((byte)crc);
+            BufSend.Add((byte)(crc >> 8));
 
            
 
