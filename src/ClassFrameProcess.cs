@@ -111,7 +111,7 @@ namespace SensorBatchTest
             BufSend.Add((byte)((UInt16)addr >> 8));
             BufSend.Add((byte)addr);
             BufSend.Add((byte)(u16RegNum >> 8));
-            BufSend.Add((byte)(u16RegNum));
+            BufSend.Add((byte)u16RegNum);
             // Only a write carries the byte count and data; for a read, ByteSize and Load are
             // ignored. On a write, a null Load throws.
             if (rw == RW.eRW_W)     { 
